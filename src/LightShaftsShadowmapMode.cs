@@ -1,0 +1,8 @@
+/// <summary>
+/// Two modes for the light shafts shadow map: dynamic or static.
+/// </summary>
+public enum LightShaftsShadowmapMode
+{
+	Dynamic,
+	Static
+}
