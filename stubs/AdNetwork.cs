@@ -11,5 +11,5 @@ public static class AdNetwork
 
 public static class HZInterstitialAd
 {
-    public static void show(string tag) => Debug.Log("Ads: show Heyzap " + tag);
+    public static void show(string tag) => Debug.Log(("Ads: show Heyzap " + tag).TrimEnd());
 }
