@@ -45,6 +45,9 @@ public static class Program
                 Engine.Frame(FrameTime);
                 Input.keys.Clear();
                 return;
+            case "move":
+                GameObject.Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
+                break;
             case "show":
                 Console.WriteLine(Application.loadedLevelName + ": " + string.Join(", ",
                     Engine.objects.Where(o => o.activeInHierarchy).Select(Describe)));
