@@ -96,10 +96,15 @@ public class Animal: MonoBehaviour {
         character.Move(moveDirection * Time.deltaTime);
 		
 	
-		// Idle plays only when the stick is centred vertically and the animal is not rising.
+		// Idle plays only when the stick is centred vertically and the animal is not rising;
+		// otherwise the ground check picks Walk or Run.
 		if(moveJoystick.GetPosition().y == 0 && moveDirection.y <= 0)
 		{
 			AnimalObject.animation.CrossFade("Idle");
+		}
+		else
+		{
+			CheckRaycasting();
 		}
 		
 	}
