@@ -30,9 +30,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            objects.Clear();
-            routines.Clear();
-            Physics.touching.Clear();
+            ClearScene();
             pendingLevel = null;
             quit = false;
             clock = 0;
@@ -81,12 +79,17 @@ namespace UnityEngine
         {
             string name = pendingLevel;
             pendingLevel = null;
-            objects.Clear();
-            routines.Clear();
-            Physics.touching.Clear();
+            ClearScene();
             Application.loadedLevelName = name;
             Application.loadedLevel = Array.IndexOf(levels, name);
             sceneLoader?.Invoke(name);
+        }
+
+        static void ClearScene()
+        {
+            objects.Clear();
+            routines.Clear();
+            Physics.touching.Clear();
         }
 
         internal static void Resume(Routine r)
