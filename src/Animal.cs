@@ -94,6 +94,9 @@ public class Animal: MonoBehaviour {
 
         // Move the controller
         character.Move(moveDirection * Time.deltaTime);
+		// On the ground the fall starts again from rest.
+		if (character.isGrounded)
+			moveDirection.y = 0;
 		
 	
 		// Idle plays only when the stick is centred vertically and the animal is not rising;
@@ -120,10 +123,10 @@ public class Animal: MonoBehaviour {
 		if (Physics.Raycast (pos, transform.TransformDirection (Vector3.down), out hit,2.5f)) {
 						if (isRun) {
 							AnimalObject.animation.CrossFade ("Run");
-							speed = 9.0f;
+							speed = 10.0f;
 						} else {
 							AnimalObject.animation.CrossFade ("Walk");
-							speed = 10.0f;
+							speed = 9.0f;
 						}
 						return true;
 				} else {

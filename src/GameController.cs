@@ -34,7 +34,7 @@ public class GameController : MonoBehaviour {
 		}
 		else if (isLeftCam)
 		{
-			leftCam.rect = new Rect(0.35f,0.62f,0.32f,1);
+			leftCam.rect = new Rect(0.03f, 0.39f, 0.16f, 0.21f);
 			isLeftCam = false;
 		}
 	}
@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour {
 	{
 		Debug.Log("left pressed");
 		isLeftCam = true;
-		leftCam.rect = new Rect(0.35f,0.62f,0.32f,1);
+		leftCam.rect = new Rect(0.03f, 0.39f, 0.16f, 0.21f);
 		
 	}
 }

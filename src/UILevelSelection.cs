@@ -25,8 +25,9 @@ public class UILevelSelection : MonoBehaviour {
         unLockedLevels = PlayerPrefs.GetInt("unlockedLevels");
 
         // Child i is level i+1, and level 1 (child 0) is never locked. For example, unlockedLevels
-        // 3 unlocks children 1 and 2, which are levels 2 and 3.
-        for (int i = 1; i < unLockedLevels; i++)
+        // 3 unlocks children 1 and 2, which are levels 2 and 3. Completing the last level saves one
+        // more than totalLevels, so the loop stops at the last child.
+        for (int i = 1; i < unLockedLevels && i < totalLevels; i++)
         {
             levelsSelection.transform.GetChild(i).FindChild("Lock").gameObject.SetActive(false);
         }
@@ -56,6 +57,10 @@ public class UILevelSelection : MonoBehaviour {
         {
             isLevelClicked = true;
             PlayerPrefs.SetInt("levelNumber", levelNo);
+        }
+        else
+        {
+            isLevelClicked = false;
         }
     }
 

@@ -24,7 +24,7 @@ public class UIMainMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Escape opens the same exit panel as OnExitClick.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             HZInterstitialAd.show(string.Empty);
             gamePanel.SetActive(false);

@@ -27,8 +27,8 @@ public class UINController : MonoBehaviour {
     public GameObject rightCam;
     public GameObject leftCam;
     /// <summary>
-    /// These camera flags are static, so they keep their value across scene loads while the camera
-    /// objects are rebuilt.
+    /// These camera flags are static, and Start sets them from the camera objects that each scene
+    /// load rebuilds.
     /// </summary>
     public static bool isBackCamON;
     public static bool isRightCamON;
@@ -52,6 +52,9 @@ public class UINController : MonoBehaviour {
         levelNo = PlayerPrefs.GetInt("levelNumber");
         unlockedLevel = PlayerPrefs.GetInt("unlockedLevels");
         Time.timeScale = 1;
+        isBackCamON = BackCam.activeSelf;
+        isRightCamON = rightCam.activeSelf;
+        isLeftCamON = leftCam.activeSelf;
         if (GamePlayValues.isSteeringConrtol)
         {
             steering.gameObject.SetActive(true);
@@ -319,6 +322,11 @@ public class UINController : MonoBehaviour {
         else if (levelNo == 10)
         {
             Application.LoadLevel("Level10");
+        }
+        else
+        {
+            // After the last level there is no next one, so level selection opens.
+            Application.LoadLevel("UILevelSelection");
         }
     }
 

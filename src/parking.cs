@@ -18,7 +18,7 @@ public class parking : MonoBehaviour {
 
 	/// <summary>
 	/// This trigger may be entered by the front part and the back part separately. Each sets its
-	/// own flag.
+	/// own flag, and leaving clears it.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
@@ -38,8 +38,8 @@ public class parking : MonoBehaviour {
 			Debug.Log ("back true");
 		}
 
-		// Completion needs both parts inside. The flag makes it fire once, and nothing in this
-		// class clears isFront or isBack.
+		// Completion needs both parts inside. The flag makes it fire once, and OnTriggerExit
+		// clears isFront or isBack when that part leaves.
 		if (this.isFront && this.isBack && t_isLevelCompleted == false) {
 			this.t_isLevelCompleted = true;
 			GamePlayValues.islevelCompleted = true;
@@ -48,6 +48,9 @@ public class parking : MonoBehaviour {
 
 	void OnTriggerExit(Collider other)
 	{
-
+		if (other.collider.tag == "front")
+			this.isFront = false;
+		else if (other.collider.tag == "back")
+			this.isBack = false;
 	}
 }

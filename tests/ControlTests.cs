@@ -106,6 +106,14 @@ public class ControlTests : EngineTest
         Assert.True(body.transform.position.z < 0);
         Mouse(3, 0, true);
         Assert.True(body.transform.forward.x > 0);
+
+        // After a while on the ground, a step off its edge starts the fall from rest.
+        Mouse(0, 0, false);
+        for (int i = 0; i < 10; i++)
+            Engine.Frame(1);
+        body.transform.position = new Vector3(0, 1, 30);
+        Engine.Frame(Frame);
+        Assert.True(body.transform.position.y > 0.9f);
     }
 
     [Fact]

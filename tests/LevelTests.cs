@@ -15,7 +15,6 @@ public class LevelTests : EngineTest
         GamePlayValues.isGamePaused = false;
         GamePlayValues.islevelCompleted = false;
         GamePlayValues.isLevelFailed = false;
-        UINController.isBackCamON = false;
         PlayerPrefs.SetInt("levelNumber", level);
         PlayerPrefs.SetInt("unlockedLevels", level);
         Open("Level" + level);
@@ -58,6 +57,30 @@ public class LevelTests : EngineTest
         Assert.Equal(3, PlayerPrefs.GetInt("unlockedLevels"));
         Program.Run("click OnNextClick");
         Assert.Equal("Level3", loaded);
+    }
+
+    [Fact]
+    public void AnEndThatLeftTheParkingNoLongerCounts()
+    {
+        Play(2);
+        Program.Run("move Tractor_01 20 0 -7");
+        Program.Run("move Tractor_01 0 0 0");
+        Program.Run("move Tractor_01 20 0 5");
+        Assert.False(Object("LevelCompleted").activeSelf);
+        Program.Run("move Tractor_01 20 0 0");
+        Assert.True(Object("LevelCompleted").activeSelf);
+    }
+
+    [Fact]
+    public void NextAfterTheLastLevelOpensLevelSelectionWithEveryLevelUnlocked()
+    {
+        Play(10);
+        Program.Run("move Tractor_01 20 0 0");
+        Program.Run("click OnNextClick");
+        Assert.Equal("UILevelSelection", loaded);
+        Engine.Frame(0);
+        Assert.False(Object("Levels/Level10/Lock").activeSelf);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]

@@ -175,6 +175,7 @@ namespace UnityEngine
         public static readonly bool[] mouseButtons = new bool[3];
         static readonly bool[] lastMouseButtons = new bool[3];
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
         public static readonly List<Touch> touches = new List<Touch>();
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static readonly HashSet<string> buttons = new HashSet<string>();
@@ -183,12 +184,18 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => mouseButtons[button] && !lastMouseButtons[button];
         public static bool GetMouseButtonUp(int button) => !mouseButtons[button] && lastMouseButtons[button];
         public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastKeys.Contains(key);
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0;
         public static bool GetButton(string buttonName) => buttons.Contains(buttonName);
 
-        internal static void EndFrame() => mouseButtons.CopyTo(lastMouseButtons, 0);
+        internal static void EndFrame()
+        {
+            mouseButtons.CopyTo(lastMouseButtons, 0);
+            lastKeys.Clear();
+            lastKeys.UnionWith(keys);
+        }
 
         internal static void Release()
         {
@@ -196,6 +203,7 @@ namespace UnityEngine
             Array.Clear(mouseButtons);
             Array.Clear(lastMouseButtons);
             keys.Clear();
+            lastKeys.Clear();
             touches.Clear();
             axes.Clear();
             buttons.Clear();
@@ -204,7 +212,7 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    public enum TouchPhase { Began, Moved, Ended }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {

@@ -51,14 +51,19 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
+        /// <summary>Whether the last move's downward part stopped on a collider.</summary>
+        public bool isGrounded { get; private set; }
+
         /// <summary>A downward part stops on the first collider below.</summary>
         public void Move(Vector3 motion)
         {
             transform.position += new Vector3(motion.x, Math.Max(motion.y, 0), motion.z);
+            isGrounded = false;
             if (motion.y >= 0)
                 return;
             float drop = -motion.y;
-            if (Physics.Raycast(Middle, Vector3.down, out RaycastHit hit, drop + HalfSize.y))
+            isGrounded = Physics.Raycast(Middle, Vector3.down, out RaycastHit hit, drop + HalfSize.y);
+            if (isGrounded)
                 drop = Math.Max(hit.distance - HalfSize.y, 0);
             transform.position += Vector3.down * drop;
         }
@@ -105,7 +110,8 @@ namespace UnityEngine
         static List<Collider> Colliders() =>
             Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
 
-        /// <summary>Each pair that overlaps now and did not at the last step enters.</summary>
+        /// <summary>Each pair that overlaps now and did not at the last step enters; a trigger's
+        /// pair that overlapped then and does not now exits.</summary>
         internal static void Step()
         {
             List<Collider> colliders = Colliders();
@@ -120,6 +126,11 @@ namespace UnityEngine
                         if (!touching.Contains(pair))
                             entered.Add(pair);
                     }
+            foreach ((Collider a, Collider b) in touching.Where(pair => !now.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger)))
+            {
+                a.gameObject.SendMessage("OnTriggerExit", b);
+                b.gameObject.SendMessage("OnTriggerExit", a);
+            }
             touching = now;
             foreach ((Collider a, Collider b) in entered)
             {
