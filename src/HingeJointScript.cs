@@ -25,10 +25,10 @@ public class HingeJointScript : MonoBehaviour
 			temphinge.anchor = new Vector3(0, -6.24f, -139.9f);
 			temphinge.axis = new Vector3(0,1,0);
 		    temphinge.autoConfigureConnectedAnchor =true;
-		    JointLimits j = temphinge.limits;
-		    j.min = -50;
-		    j.max = 50;
-		    temphinge.limits = j;
+		    JointLimits limits = temphinge.limits;
+		    limits.min = -50;
+		    limits.max = 50;
+		    temphinge.limits = limits;
 		    temphinge.useLimits = true;
 		    // Hidden once the trailer is hitched.
 		    rectangle1.gameObject.SetActive(false);
