@@ -279,7 +279,6 @@ public class UINController : MonoBehaviour {
         GamePlayValues.islevelCompleted = false;
         isMessageShown = false;
         Time.timeScale = 1;
-        Time.timeScale = 1;
         // This reads the number saved at completion, which is the level after the one just
         // finished.
         levelNo = PlayerPrefs.GetInt("levelNumber");
